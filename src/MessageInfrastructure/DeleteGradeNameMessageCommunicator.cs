@@ -1,0 +1,13 @@
+using CertifSpec.Model;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace CertifSpec.MessageInfrastructure
+{
+    /// <summary>
+    /// Tells listeners that a grade name was deleted; ItemView reloads its list on receipt.
+    /// </summary>
+    public class DeleteGradeNameMessageCommunicator
+    {
+        public GradeName MesComGradeName { get; set; }
+    }
+}

@@ -1,0 +1,36 @@
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.Messaging;
+using System.Windows.Documents;
+using System.Windows.Xps.Packaging;
+using System.IO;
+
+namespace CertifSpec.ViewModel
+{
+    public class SubHelpViewModel : ViewModelBase
+    {
+        #region
+        public SubHelpViewModel()
+        {
+            this.SetName("Help");
+            // The help file path is relative, so it resolves against the process working
+            // directory; a missing file throws and the dialog cannot be created.
+            XpsDocument doc = new XpsDocument(@"HelpCertificate.xps", FileAccess.Read);
+            XpsDoc = doc.GetFixedDocumentSequence();
+        }
+
+        private IDocumentPaginatorSource _xpsDoc;
+
+        public IDocumentPaginatorSource XpsDoc
+        {
+            get { return this._xpsDoc; }
+
+            set
+            {
+                this._xpsDoc = value;
+                RaisePropertyChanged("XpsDoc");
+            }
+        } 
+        #endregion
+    }
+}
