@@ -1,6 +1,6 @@
 using CertifSpec.Model;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace CertifSpec.ViewModel
 {
