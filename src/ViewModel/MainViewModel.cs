@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Input;
 
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using CertifSpec.Model;
 using System.Windows;
@@ -219,7 +219,8 @@ namespace CertifSpec.ViewModel
                      this,
                      (spl) =>
                      {
-                        
+                         // Takes the subject choices again, so subjects added in Params can be chosen.
+                         this.MainGradeNames = grdn.GetGradeNames();
 
                          if (Dipl != null)
                          {

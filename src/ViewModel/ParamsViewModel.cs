@@ -7,7 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using CertifSpec.MessageInfrastructure;
 
@@ -58,6 +58,7 @@ namespace CertifSpec.ViewModel
                   
             _settings.Save();
 
+            this.SendGradeNameInformChange(this.ChangGradeName);
             Messenger.Default.Send<SimpleMessage>(new SimpleMessage { Type = SimpleMessage.MessageType.SwitchToMain });
 
         }
@@ -71,6 +72,7 @@ namespace CertifSpec.ViewModel
         {
            // Cancel only switches back to the main view; changes already made to _settings are not
            // saved.
+           this.SendGradeNameInformChange(this.ChangGradeName);
            Messenger.Default.Send<SimpleMessage>(new SimpleMessage { Type = SimpleMessage.MessageType.SwitchToMain });
         }
 
@@ -397,6 +399,7 @@ namespace CertifSpec.ViewModel
                     this._serviceProxy.DeleteGradeName(this.GradeNameObj);
             }
             this.GradeNames.Remove(this.GradeNameObj);
+            Messenger.Default.Send<DeleteGradeNameMessageCommunicator>(new DeleteGradeNameMessageCommunicator { MesComGradeName = this.GradeNameObj });
 
             // Resets the selection to a new unsaved subject, which disables Delete again.
             this.NewGradeName();
