@@ -20,6 +20,12 @@ namespace CertifSpec.Model
         private readonly Certificate _dipl;
         private readonly ISettingsModel _settings = SettingsModelBuilder.GetNewSettings();
 
+        static DocPDF()
+        {
+            // The Windows fonts of the print settings (Times New Roman, Arial, Courier New).
+            GlobalFontSettings.UseWindowsFontsUnderWindows = true;
+        }
+
         public DocPDF(Certificate dipl)
         {
             this._dipl = dipl;
@@ -43,8 +49,6 @@ namespace CertifSpec.Model
 
         private string Make(int layout)
         {
-            GlobalFontSettings.UseWindowsFontsUnderWindows = true;
-
             PdfDocument doc = new PdfDocument();
             using (XGraphics gfx = XGraphics.FromPdfPage(doc.AddPage()))
             {
