@@ -24,6 +24,7 @@ namespace CertifSpec
 			item.Content = vm;
 			// DisplayName is called on the cast result, so vmType must create a ViewModelBase.
 			this.Title = vm.DisplayName();
+			this.Closed += (s, e) => vm.Cleanup();
 		}
 
 		private void ConsumeMessage(SimpleMessage message)

@@ -2,6 +2,8 @@ using CertifSpec.Model;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Data.Entity;
+using System.Linq;
 
 namespace CertifSpec.Model
 {
@@ -38,11 +40,26 @@ namespace CertifSpec.Model
         }
 
         /// <summary>
-        /// Expects dpl to be tracked by this context; SaveChanges writes every pending change
-        /// there, not only dpl's.
+        /// dpl is the tracked certificate or a rebuilt copy with its Id; SaveChanges writes every
+        /// pending change there, not only dpl's.
         /// </summary>
         public int UpdateCertificate(Certificate dpl)
         {
+            Certificate stored = context.Certificates.Find(dpl.Id);
+            if (stored != dpl)
+            {
+                // The copy's fields and grades take the place of the stored ones.
+                context.Database.ExecuteSqlCommand("DELETE FROM Grades WHERE Certificate_Id = {0}", dpl.Id);
+                foreach (Grade grd in stored.Grades.ToList())
+                {
+                    context.Entry(grd).State = EntityState.Detached;
+                }
+                context.Entry(stored).CurrentValues.SetValues(dpl);
+                foreach (Grade grd in dpl.Grades)
+                {
+                    stored.Grades.Add(grd);
+                }
+            }
             // only update the diploma itself
             context.SaveChanges();
             return dpl.Id;

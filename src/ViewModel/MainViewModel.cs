@@ -525,6 +525,12 @@ namespace CertifSpec.ViewModel
                     // form object is the one passed in.
                     this.Certificates.Add(this.Dipl);
                 }
+                else
+                {
+                    // A failed create keeps the form as entered.
+                    MessageBox.Show("Не сохранено", "Ошибка", MessageBoxButton.OK, MessageBoxImage.Error);
+                    return;
+                }
             }
             else
             {

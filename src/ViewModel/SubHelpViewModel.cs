@@ -17,6 +17,16 @@ namespace CertifSpec.ViewModel
             // directory; a missing file throws and the dialog cannot be created.
             XpsDocument doc = new XpsDocument(@"HelpCertificate.xps", FileAccess.Read);
             XpsDoc = doc.GetFixedDocumentSequence();
+            this._doc = doc;
+        }
+
+        private XpsDocument _doc;
+
+        // The pages are read from the open file, so it is closed when the dialog closes.
+        public override void Cleanup()
+        {
+            this._doc.Close();
+            base.Cleanup();
         }
 
         private IDocumentPaginatorSource _xpsDoc;

@@ -1,4 +1,5 @@
 using GalaSoft.MvvmLight;
+using System.Runtime.CompilerServices;
 namespace CertifSpec.ViewModel
 {
     /// <summary>
@@ -9,16 +10,15 @@ namespace CertifSpec.ViewModel
     {
        
         /// <summary>
-        /// One static name shared by every view model: the last SetName call wins for all
-        /// instances.
+        /// Each view model's own name, kept no longer than the view model itself.
         /// </summary>
-        public static string _Name;
+        public static ConditionalWeakTable<ViewModelBase, string> _Name = new ConditionalWeakTable<ViewModelBase, string>();
 
         public static void SetName(this ViewModelBase vmb, string str)
-        { _Name = str; }
+        { _Name.Remove(vmb); _Name.Add(vmb, str); }
 
         public static string DisplayName(this ViewModelBase vmb)
-        { return _Name; }
+        { string str; _Name.TryGetValue(vmb, out str); return str; }
 
     }
 }

@@ -69,6 +69,32 @@ namespace CertifSpec.Tests
         }
 
         [Fact]
+        public void SavingFormRebuiltAfterSubjectDeleteIsStored()
+        {
+            int kept = NewSubject("Логика");
+            int gone = NewSubject("Рисование");
+            Certificate saved = SaveCertificate("Орлов " + Guid.NewGuid(), kept, gone);
+
+            using (var service = new DataService())
+            {
+                // The form shows the stored certificate, then Params deletes a subject and the
+                // form is rebuilt as a copy with the same Id and new grades, as MainViewModel does.
+                Certificate dpl = service.GetCertificates().Single(c => c.Id == saved.Id);
+                Assert.Equal(2, dpl.Grades.Count);
+                DataService proxy = GradeNameSingleton.Instance().GetProxy;
+                proxy.DeleteGradeName(proxy.GetGradeNames().Single(g => g.Id == gone));
+
+                var copy = new Certificate { Id = dpl.Id, D1 = dpl.D1, D2 = "Олег", D3 = dpl.D3, D5 = dpl.D5 };
+                copy.Grades.Add(new Grade { NameId = kept, NbHours = 36, MarkId = 3 });
+                service.UpdateCertificate(copy);
+            }
+
+            Certificate loaded = Load(saved.Id);
+            Assert.Equal("Олег", loaded.D2);
+            Assert.Equal(3, loaded.Grades.Single().MarkId);
+        }
+
+        [Fact]
         public void DeletingCertificateRemovesItsGrades()
         {
             Certificate saved = SaveCertificate("Иванов " + Guid.NewGuid(), NewSubject("Химия"), NewSubject("Биология"));
