@@ -9,7 +9,7 @@ using Xunit;
 
 namespace CertifSpec.Tests
 {
-    public class DataJobsTests
+    public class DataServiceTests
     {
         private static int NewSubject(string name)
         {
