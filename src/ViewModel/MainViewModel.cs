@@ -139,21 +139,6 @@ namespace CertifSpec.ViewModel
                              // than edited by hand.
                              Chang = true;
 
-                             // The Id is carried over, so a later save of an existing record
-                             // updates it instead of creating a new one.
-                             int id = Dipl.Id;
-
-                             string D1 = Dipl.D1;
-                             string D2 = Dipl.D2;
-                             DateTime D3 = Dipl.D3;
-                             string D4 = Dipl.D4;
-                             DateTime D5 = Dipl.D5;
-                             string D6 = Dipl.D6;
-                             string D7 = Dipl.D7;
-                             string D8 = Dipl.D8;
-
-                             string fr = Dipl.F4; 
-
                              // save
                              System.Collections.Generic.List<Grade> glist = new System.Collections.Generic.List<Grade>();
 
@@ -167,17 +152,19 @@ namespace CertifSpec.ViewModel
                              
                              Certificate _Record = new Certificate
                              {
-                                 Id = id,
-                                 D1 = D1,
-                                 D2 = D2,
-                                 D3 = D3,
-                                 D4 = D4,
-                                 D5 = D5,
-                                 D6 = D6,
-                                 D7 = D7,
-                                 D8 = D8,
+                                 // The Id is carried over, so a later save of an existing record
+                                 // updates it instead of creating a new one.
+                                 Id = Dipl.Id,
+                                 D1 = Dipl.D1,
+                                 D2 = Dipl.D2,
+                                 D3 = Dipl.D3,
+                                 D4 = Dipl.D4,
+                                 D5 = Dipl.D5,
+                                 D6 = Dipl.D6,
+                                 D7 = Dipl.D7,
+                                 D8 = Dipl.D8,
 
-                                 F4 = fr
+                                 F4 = Dipl.F4
                                 };
 
                              // Assigning a new object raises PropertyChanged for Dipl, so the
@@ -225,19 +212,6 @@ namespace CertifSpec.ViewModel
                          if (Dipl != null)
                          {
                              Chang = true;
-                                                     
-                             int id = Dipl.Id;
-
-                             string D1 = Dipl.D1;
-                             string D2 = Dipl.D2;
-                             DateTime D3 = Dipl.D3;
-                             string D4 = Dipl.D4;
-                             DateTime D5 = Dipl.D5;
-                             string D6 = Dipl.D6;
-                             string D7 = Dipl.D7;
-                             string D8 = Dipl.D8;
-
-                             string fr = Dipl.F4; 
 
                              // save
                              System.Collections.Generic.List<Grade> glist = new System.Collections.Generic.List<Grade>();
@@ -251,16 +225,16 @@ namespace CertifSpec.ViewModel
                              
                              Certificate _Record = new Certificate
                              {
-                                 Id = id,
-                                 D1 = D1,
-                                 D2 = D2,
-                                 D3 = D3,
-                                 D4 = D4,
-                                 D5 = D5,
-                                 D6 = D6,
-                                 D7 = D7,
-                                 D8 = D8,
-                                 F4 = fr
+                                 Id = Dipl.Id,
+                                 D1 = Dipl.D1,
+                                 D2 = Dipl.D2,
+                                 D3 = Dipl.D3,
+                                 D4 = Dipl.D4,
+                                 D5 = Dipl.D5,
+                                 D6 = Dipl.D6,
+                                 D7 = Dipl.D7,
+                                 D8 = Dipl.D8,
+                                 F4 = Dipl.F4
                              };
 
                              Dipl = _Record; 
@@ -394,15 +368,6 @@ namespace CertifSpec.ViewModel
         // New
         private void NewCertificate()
         {
-            DateTime D3 = Dipl.D3;
-            string D4 = Dipl.D4;
-            DateTime D5 = Dipl.D5;
-            string D6 = Dipl.D6;
-            string D7 = Dipl.D7;
-            string D8 = Dipl.D8;
-
-            string fr = Dipl.F4; 
-
             // save
             System.Collections.Generic.List<Grade> glist = new System.Collections.Generic.List<Grade>();
 
@@ -417,13 +382,13 @@ namespace CertifSpec.ViewModel
             Certificate _Record = new Certificate
             {
 
-                D3 = D3,
-                D4 = D4,
-                D5 = D5,
-                D6 = D6,
-                D7 = D7,
-                D8 = D8,
-                F4 = fr
+                D3 = Dipl.D3,
+                D4 = Dipl.D4,
+                D5 = Dipl.D5,
+                D6 = Dipl.D6,
+                D7 = Dipl.D7,
+                D8 = Dipl.D8,
+                F4 = Dipl.F4
             };
            
             Dipl = _Record;
