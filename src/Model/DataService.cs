@@ -22,13 +22,13 @@ namespace CertifSpec.Model
 
         public ObservableCollection<Certificate> GetCertificates()
         {
-            ObservableCollection<Certificate> Dip1s = new ObservableCollection<Certificate>();
+            ObservableCollection<Certificate> Dipls = new ObservableCollection<Certificate>();
 
             foreach (Certificate dip in context.Certificates)
             {
-                Dip1s.Add(dip);
+                Dipls.Add(dip);
             }
-            return Dip1s;
+            return Dipls;
         }
 
         public int CreateCertificate(Certificate dpl)
